@@ -1,0 +1,67 @@
+using System;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+
+namespace ChartLib
+{
+    public class YAxes : Axes
+    {
+        public YAxes(Chart chart)
+            : base(chart)
+        { }
+
+        //must implement an override, since it requires Axes properties in its calculations
+        public override void Draw()
+        {
+            float xDev, y0, yu, yd;
+
+            Pen axisPen = new Pen(Color.Black, 1.0f);
+            axisPen.EndCap = LineCap.Custom;
+            axisPen.CustomEndCap = new AdjustableArrowCap(5.0f, 5.0f, true);
+            axisPen.StartCap = LineCap.Flat;
+
+            StringFormat sf = new StringFormat();
+            sf.Alignment = StringAlignment.Far;
+            sf.LineAlignment = StringAlignment.Center;
+
+            Font font = new Font("Arial", 9.0f);
+
+            xDev = chart.Transform.PageToDevX(x0);  //x0 is in page units, min and max are in user units
+            yd = chart.Transform.UserToDevY(min);
+            // Subtracting 20 pixels extends the line above max, because device y grows downward,
+            // which leaves room for the arrowhead.
+            yu = chart.Transform.UserToDevY(max) - 20f;
+
+            chart.GraphicsDev.DrawLine(axisPen, xDev, yd, xDev, yu);
+
+            xDev = chart.Transform.PageToDevX(x0);
+
+            // delta must be positive or the loop never ends. Float accumulation can stop short of
+            // max.
+            for (float y = min; y <= max; y += delta)
+            {
+                // Only an exact zero is skipped, so the origin gets no tick or label. Values that
+                // only come close to zero still draw.
+                if (Math.Abs(y) < Double.Epsilon) continue;
+                y0 = chart.Transform.UserToDevY(y);
+
+                if (showTickMarks)
+                    chart.GraphicsDev.DrawLine(Pens.Black, xDev - 3f, y0, xDev + 3f, y0);
+
+                if (showLabels)
+                {
+                    string valueText = string.Format(this.tickmarkFormat, y);
+                    // Far alignment ends the label 3 pixels left of the axis, centred on the tick.
+                    chart.GraphicsDev.DrawString(valueText, font, Brushes.Black, xDev - 3f, y0, sf);
+                }
+            }
+
+            if (text.Length > 0)
+            {
+                // The caption position is given in page units, unlike the device coordinates used
+                // above.
+                chart.DrawStringUsePageUnits(text, 10, x0 + 5, 1.1f * length);
+            }
+        }
+    }
+}
