@@ -1535,7 +1535,7 @@ namespace ACCalculator
         /// <param name="e"></param>
         private void menueFileExit_Click(object sender, EventArgs e)
         {
-            this.Close();
+            Application.Exit(); // Mono's Close() validates every edit box first and stays open on an empty one
         }
 
         /// <summary>
@@ -1645,6 +1645,10 @@ namespace ACCalculator
                 if ( !Int32.TryParse(ds, out dest))
                 {
                     dest = storedValues.IndexOf(ds);
+                }
+                else
+                {
+                    dest--; // a typed line number counts from 1
                 }
                 string sourceName = "";
                 string destName = "";

@@ -80,9 +80,22 @@ namespace ChartLib
         /// </summary>
         public static double GetValue(string strMantissa, string exUnit)
         {
+            double val;
+            if (double.TryParse(strMantissa, out val))
+            {
+                return GetValue(val, exUnit);
+            }
+            return double.NaN;
+        }
+
+        /// <summary>
+        /// The mantissa times the unit's prefix, as the string version: 47 with "µF" gives 47e-6.
+        /// </summary>
+        public static double GetValue(double mantissa, string exUnit)
+        {
             char ch = ' ';
             int n = 0;
-            double val, mult = 1;
+            double mult = 1;
             if (exUnit.Length > 1)
             {
                 ch = exUnit[0];
@@ -90,11 +103,7 @@ namespace ChartLib
                 n = n * 3 - 12;
                 mult = Math.Pow(10, n);
             }
-            if (double.TryParse(strMantissa, out val))
-            {
-                return val * mult;
-            }
-            return double.NaN;
+            return mantissa * mult;
         }
 
         /// <summary>
