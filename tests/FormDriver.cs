@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -61,6 +62,24 @@ namespace ACCalculator.Tests
         {
             Get<TextBox>("editFormula").Text = formula;
             Click("btnAdd_Click");
+        }
+
+        /// <summary>
+        /// File > Open without its dialog: reads the file and shows the formulas
+        /// </summary>
+        public bool Open(string path)
+        {
+            bool ok = (bool)Call("ReadFromCsvFile", path);
+            Call("ShowStoredValues");
+            return ok;
+        }
+
+        /// <summary>
+        /// Path of a file in the test data folder
+        /// </summary>
+        public static string Data(string name)
+        {
+            return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", name);
         }
 
         public string FormulaText

@@ -1590,8 +1590,10 @@ namespace ACCalculator
                 {
                     selCharIndex--;
                 }
+                richTextBoxFormulas.SelectionChanged -= new EventHandler(richTextBoxFormulas_SelectionChanged);
                 richTextBoxFormulas.SelectionStart = selCharIndex = selCharIndex + 1;
                 richTextBoxFormulas.SelectionLength = 1;
+                richTextBoxFormulas.SelectionChanged += new EventHandler(richTextBoxFormulas_SelectionChanged);
 
                 EComplex ec = (EComplex)storedValues.GetElementAt(selectedFormulaIndex);
                 if (ec.IsComment)
