@@ -1,0 +1,47 @@
+#!/usr/bin/env python3
+"""Stand-in for the update and help server of ACCalculator (updates.example).
+
+Serves stubs/updates/ on 127.0.0.1 (port from the first argument, default 8000). The program
+reaches it with no code change when http_proxy=http://127.0.0.1:PORT is set: Mono's WebClient then
+asks for the full URL (GET http://updates.example/apps/...), which is served like a plain path.
+ACCalculator.zip is made from the Release build output when it is asked for.
+"""
+import http.server
+import io
+import os
+import sys
+import urllib.parse
+import zipfile
+
+HERE = os.path.dirname(os.path.abspath(__file__))
+ROOT = os.path.join(HERE, "updates")
+BUILD = os.path.join(HERE, "..", "001_ACCalculator", "bin", "Release", "net48")
+
+
+class Handler(http.server.SimpleHTTPRequestHandler):
+    def __init__(self, *args, **kwargs):
+        super().__init__(*args, directory=ROOT, **kwargs)
+
+    def do_GET(self):
+        self.path = urllib.parse.urlsplit(self.path).path or "/"
+        if self.path == "/apps/ACCalculator/ACCalculator.zip":
+            self.send_zip()
+        else:
+            super().do_GET()
+
+    def send_zip(self):
+        data = io.BytesIO()
+        with zipfile.ZipFile(data, "w", zipfile.ZIP_DEFLATED) as z:
+            for name in sorted(os.listdir(BUILD)):
+                z.write(os.path.join(BUILD, name), name)
+        body = data.getvalue()
+        self.send_response(200)
+        self.send_header("Content-Type", "application/zip")
+        self.send_header("Content-Length", str(len(body)))
+        self.end_headers()
+        self.wfile.write(body)
+
+
+if __name__ == "__main__":
+    port = int(sys.argv[1]) if len(sys.argv) > 1 else 8000
+    http.server.ThreadingHTTPServer(("127.0.0.1", port), Handler).serve_forever()
