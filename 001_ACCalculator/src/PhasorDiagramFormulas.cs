@@ -74,13 +74,13 @@ namespace ACCalculator
         /// </summary>
         public bool ParseExpression(string line)
         {
-            Match m = format.Match(line);
-            if (!m.Success)
+            string name;
+            MatchCollection terms = GetTerms(line, out name);
+            if (terms == null)
             {
                 return false;
             }
-            string right = line.Substring(m.Groups[1].Success ? line.IndexOf('=') + 1 : 0);
-            foreach (Match t in term.Matches(right))
+            foreach (Match t in terms)
             {
                 if (GetValue(t.Groups[2].Value) == null)
                 {
@@ -137,11 +137,10 @@ namespace ACCalculator
                 {
                     continue;
                 }
-                Match m = format.Match(line);
-                string right = line.Substring(m.Groups[1].Success ? line.IndexOf('=') + 1 : 0);
+                string sumName;
                 double x = 0;
                 double y = 0;
-                foreach (Match t in term.Matches(right))
+                foreach (Match t in GetTerms(line, out sumName))
                 {
                     string name = t.Groups[2].Value;
                     Complex c = GetValue(name);
@@ -150,10 +149,9 @@ namespace ACCalculator
                     x += sign * c.Re;
                     y += sign * c.Im;
                 }
-                if (m.Groups[1].Success)
+                if (sumName.Length > 0)
                 {
-                    string name = m.Groups[1].Value;
-                    vectors.Add(new DiagramVector(GetSignalNr(name), 0, 0, x, y, name));
+                    vectors.Add(new DiagramVector(GetSignalNr(sumName), 0, 0, x, y, sumName));
                 }
             }
             return vectors;
@@ -201,6 +199,21 @@ namespace ACCalculator
             int digits = step < 1 ? (int)Math.Ceiling(-Math.Log10(step)) : 0;
             chart.XAxes.TickmarksDigits = digits;
             chart.YAxes.TickmarksDigits = digits;
+        }
+
+        /// <summary>
+        /// The signed terms of a diagram formula and its name ("" if none); null if line has not
+        /// the form of a diagram formula
+        /// </summary>
+        private static MatchCollection GetTerms(string line, out string name)
+        {
+            Match m = format.Match(line);
+            name = m.Groups[1].Value;
+            if (!m.Success)
+            {
+                return null;
+            }
+            return term.Matches(line.Substring(name.Length > 0 ? line.IndexOf('=') + 1 : 0));
         }
 
         private Complex GetValue(string name)
