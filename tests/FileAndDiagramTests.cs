@@ -82,11 +82,40 @@ namespace ACCalculator.Tests
         {
             using (FormDriver d = new FormDriver())
             {
-                d.Open(FormDriver.Data("rlc.ac"));
+                d.Answer(FormDriver.Data("rlc.ac"), "Open");
+                d.Click("menuFileOpen_Click");
+                Assert.True(d.Get<ToolStripMenuItem>("menuFileSave").Enabled);
                 d.Click("menuFileNew_Click");
                 Assert.Equal("AC-Calculator 1.27 New circuit, not saved!", d.Form.Text);
+                Assert.False(d.Get<ToolStripMenuItem>("menuFileSave").Enabled);
+                Assert.Null(d.Get<string>("fileName"));
                 Assert.False(d.Get<DataGridView>("dataGridElements").ReadOnly);
                 Assert.Equal("R C L", string.Join(" ", d.Get<ValueList>("circuitElements").Select(c => c.Name)));
+                Assert.Equal(0, d.Get<ValueList>("storedValues").Count);
+                Assert.Equal(0, d.Get<PhasorDiagramFormulas>("diagramData").Count);
+            }
+        }
+
+        [Fact]
+        public void SaveStaysOffAfterACancelledSaveAsOrAFailedOpen()
+        {
+            using (FormDriver d = new FormDriver())
+            {
+                ToolStripMenuItem save = d.Get<ToolStripMenuItem>("menuFileSave");
+                d.Answer(null, "Cancel");
+                d.Click("menuFileSaveAs_Click");
+                Assert.False(save.Enabled);
+                Assert.Equal("AC-Calculator 1.27 New circuit, not saved!", d.Form.Text);
+
+                d.Answer(FormDriver.Data("rlc.ac"), "Open");
+                d.Click("menuFileOpen_Click");
+                Assert.True(save.Enabled);
+                d.Answer(FormDriver.Data("broken.ac"), "Open");
+                d.Answer(null, "OK");
+                d.Click("menuFileOpen_Click");
+                Assert.Equal("Error(s) during reading element list from file", d.Dialogs.Last());
+                Assert.False(save.Enabled);
+                Assert.Null(d.Get<string>("fileName"));
                 Assert.Equal(0, d.Get<ValueList>("storedValues").Count);
                 Assert.Equal(0, d.Get<PhasorDiagramFormulas>("diagramData").Count);
             }

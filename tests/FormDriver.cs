@@ -1,5 +1,8 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -14,15 +17,82 @@ namespace ACCalculator.Tests
     internal sealed class FormDriver : IDisposable
     {
         private const BindingFlags Private = BindingFlags.NonPublic | BindingFlags.Instance;
+        private readonly Queue<string[]> answers = new Queue<string[]>();
+        private readonly Timer dialogTimer = new Timer();
+        private readonly List<string> dialogs = new List<string>();
+        private Form lastDialog;
 
         public FormDriver()
         {
             Form = new FormMain();
             Form.Show();
             Application.DoEvents();
+            dialogTimer.Interval = 50;
+            dialogTimer.Tick += AnswerDialog;
+            dialogTimer.Start();
         }
 
         public FormMain Form { get; private set; }
+
+        /// <summary>
+        /// Titles of the dialogs and message boxes answered so far, each followed by
+        /// "no button ..." where the answer's button was missing
+        /// </summary>
+        public List<string> Dialogs
+        {
+            get { return dialogs; }
+        }
+
+        /// <summary>
+        /// Answers the next dialog or message box as the user does: types input (if not null)
+        /// into its first edit box and presses the button with the given text.
+        /// A dialog without an answer, or without that button, is closed.
+        /// </summary>
+        public void Answer(string input, string button)
+        {
+            answers.Enqueue(new[] { input, button });
+        }
+
+        private void AnswerDialog(object sender, EventArgs e)
+        {
+            Form dialog = new ArrayList(Application.OpenForms).Cast<Form>()
+                .FirstOrDefault(f => f.Modal && f.Visible);
+            if (dialog == null || dialog == lastDialog)
+            {
+                return;
+            }
+            lastDialog = dialog;
+            dialogs.Add(dialog.Text);
+            string[] answer = answers.Count > 0 ? answers.Dequeue() : new string[] { null, null };
+            if (answer[0] != null)
+            {
+                Controls(dialog).First(c => c is TextBox
+                    || (c is ComboBox && ((ComboBox)c).DropDownStyle != ComboBoxStyle.DropDownList)).Text = answer[0];
+            }
+            Button button = (Button)Controls(dialog).FirstOrDefault(c => c is Button && c.Text == answer[1]);
+            if (button != null)
+            {
+                button.PerformClick();
+            }
+            else
+            {
+                // a dialog with no such button, or one that no answer was given for
+                dialogs.Add("no button " + answer[1]);
+                dialog.Close();
+            }
+        }
+
+        private static IEnumerable<Control> Controls(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                yield return c;
+                foreach (Control child in Controls(c))
+                {
+                    yield return child;
+                }
+            }
+        }
 
         public T Get<T>(string field)
         {
@@ -89,6 +159,7 @@ namespace ACCalculator.Tests
 
         public void Dispose()
         {
+            dialogTimer.Dispose();
             foreach (Form f in Application.OpenForms)
             {
                 if (f != Form)

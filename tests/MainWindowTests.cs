@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Linq;
 using System.Windows.Forms;
 using ComplexParser;
 using Xunit;
@@ -131,6 +132,31 @@ namespace ACCalculator.Tests
                 Assert.Equal(0, stored.Count);
                 Assert.Equal(0, d.Get<PhasorDiagramFormulas>("diagramData").Count);
                 Assert.Equal("", d.FormulaText);
+            }
+        }
+
+        [Fact]
+        public void MoveToPutsTheFormulaBeforeTheTypedLineOnlyWhenConfirmed()
+        {
+            using (FormDriver d = new FormDriver())
+            {
+                d.Enter("Z = R + j*w*L");
+                d.Enter("I = 230/Z");
+                d.Enter("U = Z*I");
+                RichTextBox list = d.Get<RichTextBox>("richTextBoxFormulas");
+                list.SelectionStart = list.GetFirstCharIndexFromLine(2) + 1;
+                ValueList stored = d.Get<ValueList>("storedValues");
+
+                d.Answer("2", "OK");
+                d.Answer(null, "Cancel");
+                d.Click("contextMenuFormulasMove_Click");
+                Assert.Equal("Z I U", string.Join(" ", stored.Select(c => c.Name)));
+
+                d.Answer("2", "OK");
+                d.Answer(null, "OK");
+                d.Click("contextMenuFormulasMove_Click");
+                Assert.Equal("Z U I", string.Join(" ", stored.Select(c => c.Name)));
+                Assert.Equal(new[] { "Move a formula", "Warning", "Move a formula", "Warning" }, d.Dialogs);
             }
         }
 

@@ -596,6 +596,9 @@ namespace ACCalculator
             if (!retVal)
             {
                 MessageBox.Show(sb.ToString(), "Error(s) during reading element list from file");
+                storedValues.Clear();
+                diagramData.Clear();
+                sr.Close();
                 return retVal;
             }
 
@@ -799,7 +802,7 @@ namespace ACCalculator
                     try
                     {
                         WebClient wc = new WebClient();
-                        wc.DownloadFile("http://updates.example/apps/ACCalculator/ACCalculator.zip", "ACCalculator.zip");
+                        wc.DownloadFile("https://updates.example/apps/ACCalculator/ACCalculator.zip", "ACCalculator.zip");
                         wc.Dispose();
                     }
                     catch (Exception ex)
@@ -1130,10 +1133,10 @@ namespace ACCalculator
                 }
                 else
                     MessageBox.Show("File-Type not supported!");
+                this.Text = versionId + " " + sd.FileName;
+                menuFileSave.Enabled = true;
             }
             sd.Dispose();
-            this.Text = versionId + " " + sd.FileName;
-            menuFileSave.Enabled = true;
         }
 
         /// <summary>
@@ -1150,10 +1153,10 @@ namespace ACCalculator
             {
                 return;
             }
-            ReadFromCsvFile(od.FileName);
-            // Change file extension to "ac"
-            fileName = Regex.Replace(od.FileName, @".csv$", ".ac");
-            menuFileSave.Enabled = true;
+            bool read = ReadFromCsvFile(od.FileName);
+            // Change file extension to "ac"; a file with errors in its element list is not saved over
+            fileName = read ? Regex.Replace(od.FileName, @".csv$", ".ac") : null;
+            menuFileSave.Enabled = read;
             ShowConstants();
             ShowStoredValues();
             editFormula.Text = "";
@@ -1189,6 +1192,8 @@ namespace ACCalculator
             dataGridElements.DefaultCellStyle.BackColor = SystemColors.Window;
             
             this.Text = versionId + " New circuit, not saved!";
+            fileName = null;
+            menuFileSave.Enabled = false;
             circuitElements.Clear();
             diagramData.Clear();
             storedValues.Clear();
@@ -1392,6 +1397,7 @@ namespace ACCalculator
                 if (picture != null)
                 {
                     topX = Math.Max(topXX + picture.Height + 20, topX);
+                    picture.Dispose();
                 }
                 leftX = left;
                 g.DrawLine(Pens.Black, leftX, topX, e.MarginBounds.Right - 10, topX);
@@ -1444,7 +1450,7 @@ namespace ACCalculator
                 else
                 {
                     chartDim = 500;
-                    e.HasMorePages = true;
+                    e.HasMorePages = chartView != null && diagramData.Count > 0;
                     return;  // print chart on new page
                 }
             }  //  if (pageNumber == 1)...
@@ -1672,7 +1678,7 @@ namespace ACCalculator
                 if (MessageBox.Show(String.Format("After this action there could be errors in the correct sequence of formulas!" +
                     "\n\rWill you move {0} from line {1:d} to line {2:d} and insert it before {3} ?", 
                     sourceName, source + 1, dest + 1, destName),
-                    "Warning") == DialogResult.OK)
+                    "Warning", MessageBoxButtons.OKCancel) == DialogResult.OK)
                 {
                     storedValues.Move(source, dest);
                     ShowStoredValues();

@@ -63,7 +63,10 @@ namespace ChartLib
             float xd, yd, xd2, yd2;
                         Pen pen = new Pen(Color.Black, 1);
             pen.EndCap = LineCap.Custom;
-            pen.CustomEndCap = new AdjustableArrowCap(5.0F, 5.0F, true);
+            using (AdjustableArrowCap cap = new AdjustableArrowCap(5.0F, 5.0F, true))
+            {
+                pen.CustomEndCap = cap;
+            }
             pen.StartCap = LineCap.Flat;
 
 
@@ -77,9 +80,9 @@ namespace ChartLib
             // tick.
             xd2 = chart.Transform.UserToDevX(max)+20;
             chart.GraphicsDev.DrawLine(pen, xd, yd, xd2, yd);
-            // delta must be positive or the loop never ends. Values build up in float, so rounding
-            // can push the last step just past max and drop that tick.
-            for (float val = min; val <= max; val += delta)
+            // delta must be positive or the loop never ends. Values build up in float, so the
+            // bound allows a thousandth of delta of rounding past max and keeps that tick.
+            for (float val = min; val <= max + delta / 1000; val += delta)
             {
                 // Only a value of exactly zero is skipped, which leaves the origin with no tick or
                 // label.
@@ -106,6 +109,7 @@ namespace ChartLib
             }
 
             font.Dispose();
+            format.Dispose();
             pen.Dispose();
         }
 

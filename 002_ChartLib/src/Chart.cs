@@ -56,7 +56,7 @@ namespace ChartLib
         public Chart(Graphics gDev, int devHeight, int devWidth)
         {
             g = gDev;
-            Init(devHeight, devWidth);
+            Init(devWidth, devHeight);
         }
         #endregion
 
@@ -114,7 +114,10 @@ namespace ChartLib
             transform.X0User = 0;
             transform.Y0User = 0;
             arrowPen.EndCap = LineCap.Custom;
-            arrowPen.CustomEndCap = new AdjustableArrowCap(3.6F, 5.0F, true);
+            using (AdjustableArrowCap cap = new AdjustableArrowCap(3.6F, 5.0F, true))
+            {
+                arrowPen.CustomEndCap = cap;
+            }
             arrowPen.StartCap = LineCap.Flat;
         }
         #region Text&Position
@@ -247,11 +250,11 @@ namespace ChartLib
                     this.LineToUsePageUnits(xd-1,yd+1);
                     break;
                 case 1: //circle
-                    g.DrawEllipse(pen,xd-2,yd-2,4,4);
+                    g.DrawEllipse(pen,transform.PageToDevX(xd)-2,transform.PageToDevY(yd)-2,4,4);
                     break;
                 case 2: //rectangle
                     float size=6;
-                    g.FillRectangle(Brushes.Black,xd-size/2,yd-size/2,size,size);
+                    g.FillRectangle(Brushes.Black,transform.PageToDevX(xd)-size/2,transform.PageToDevY(yd)-size/2,size,size);
                     break;
             }
         }
@@ -316,7 +319,11 @@ namespace ChartLib
             float xd = transform.UserToDevX((float)x);
             float yd = transform.UserToDevY((float)y);
             PointF point = new PointF(xd, yd);
-            g.DrawString(text, new Font("Times New Roman", (float)fontSize), new SolidBrush(color), point);
+            using (Font font = new Font("Times New Roman", (float)fontSize))
+            using (SolidBrush brush = new SolidBrush(color))
+            {
+                g.DrawString(text, font, brush, point);
+            }
         }
 
         public void DrawString(int signalNr, string text, int fontSize, Color color, double x, double y)
@@ -337,7 +344,11 @@ namespace ChartLib
             float xd = transform.PageToDevX((float)x);
             float yd = transform.PageToDevY((float)y);
             PointF point = new PointF(xd, yd);
-            g.DrawString(text, new Font("Times New Roman", (float)fontSize), new SolidBrush(color), point);
+            using (Font font = new Font("Times New Roman", (float)fontSize))
+            using (SolidBrush brush = new SolidBrush(color))
+            {
+                g.DrawString(text, font, brush, point);
+            }
         }
 
 
@@ -428,15 +439,17 @@ namespace ChartLib
             // The first character is drawn at 12 pt. The rest becomes a 10 pt subscript, 5 pixels
             // lower, placed 3 pixels into the first character's measured width.
             string left = text.Substring(0, 1);
-            g.DrawString(left, fontNormal, new SolidBrush(color), xp, yp);
+            SolidBrush brush = new SolidBrush(color);
+            g.DrawString(left, fontNormal, brush, xp, yp);
             if (text.Length > 1)
             {
                 string right = text.Substring(1);
                 SizeF size = g.MeasureString(left, fontNormal);
 
-                g.DrawString(right, fontSubScript, new SolidBrush(color),
+                g.DrawString(right, fontSubScript, brush,
                     xp + size.Width - 3, yp + 5);
             }
+            brush.Dispose();
 
         }
 
@@ -485,8 +498,8 @@ namespace ChartLib
             double x = xmin;
             double y;
             double delta = (xmax - xmin) / 50;
-            y = ys * Math.Sin(Math.PI * phase / 180);
-            this.MoveTo(0, y);
+            y = ys * Math.Sin(w * xmin + Math.PI * phase / 180);
+            this.MoveTo(xmin, y);
             for (x = xmin; x <= xmax; x += delta)
             {
                 y = ys * Math.Sin(w * x + phase * Math.PI / 180);

@@ -85,10 +85,11 @@ namespace ChartLib
             bool valid = true;
             if (column == 1 || column == 2 )
             {
-                valid = double.TryParse(strValue,out val);
+                // The value is stored inverted, so 0 is refused as well.
+                valid = double.TryParse(strValue,out val) && val != 0;
                 if (valid == false)
                 {
-                    MessageBox.Show("Please enter a number!", "Invalid Input");
+                    MessageBox.Show("Please enter a number other than 0!", "Invalid Input");
                     e.Cancel = true;
                     return;
                 }

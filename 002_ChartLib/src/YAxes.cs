@@ -17,7 +17,10 @@ namespace ChartLib
 
             Pen axisPen = new Pen(Color.Black, 1.0f);
             axisPen.EndCap = LineCap.Custom;
-            axisPen.CustomEndCap = new AdjustableArrowCap(5.0f, 5.0f, true);
+            using (AdjustableArrowCap cap = new AdjustableArrowCap(5.0f, 5.0f, true))
+            {
+                axisPen.CustomEndCap = cap;
+            }
             axisPen.StartCap = LineCap.Flat;
 
             StringFormat sf = new StringFormat();
@@ -36,9 +39,9 @@ namespace ChartLib
 
             xDev = chart.Transform.PageToDevX(x0);
 
-            // delta must be positive or the loop never ends. Float accumulation can stop short of
-            // max.
-            for (float y = min; y <= max; y += delta)
+            // delta must be positive or the loop never ends. Float accumulation may pass max by
+            // rounding, so a thousandth of delta is allowed.
+            for (float y = min; y <= max + delta / 1000; y += delta)
             {
                 // Only an exact zero is skipped, so the origin gets no tick or label. Values that
                 // only come close to zero still draw.
@@ -62,6 +65,10 @@ namespace ChartLib
                 // above.
                 chart.DrawStringUsePageUnits(text, 10, x0 + 5, 1.1f * length);
             }
+
+            font.Dispose();
+            sf.Dispose();
+            axisPen.Dispose();
         }
     }
 }
