@@ -21,7 +21,7 @@ import zipfile
 
 HERE = os.path.dirname(os.path.abspath(__file__))
 ROOT = os.path.join(HERE, "updates")
-BUILD = os.path.join(HERE, "..", "001_ACCalculator", "bin", "Release", "net48")
+BUILD = os.path.join(HERE, "..", "ACCalculator", "bin", "Release", "net48")
 CERT = os.path.join(tempfile.gettempdir(), "updates-example.crt")
 KEY = os.path.join(tempfile.gettempdir(), "updates-example.key")
 
