@@ -182,7 +182,8 @@ namespace ACCalculator
         {
             richTextBoxFormulas.SelectionChanged -= new EventHandler(richTextBoxFormulas_SelectionChanged);
             richTextBoxFormulas.Clear();
-            FormatFlags flags = (FormatFlags)254;
+            FormatFlags flags = FormatFlags.Name | FormatFlags.Formula | FormatFlags.EqualSign | FormatFlags.Rectangular
+                | FormatFlags.Polar | FormatFlags.Unit | FormatFlags.Comment;
             string line;
             foreach (Complex c in storedValues)
             {
@@ -192,7 +193,7 @@ namespace ACCalculator
                     richTextBoxFormulas.AppendText("# " + ec.Comment + "\r\n");
                     continue;
                 }
-                line = ((Complex)ec).ToString(flags, "", "\t") + "\r\n";
+                line = ec.ToString(flags, "", "\t") + "\r\n";
                 richTextBoxFormulas.AppendText("  " + line);
             }
 
@@ -338,7 +339,8 @@ namespace ACCalculator
                 richTextBoxFormulas.AppendText(line);
                 return;
             }
-            line = ((Complex)z).ToString((FormatFlags)254, "", "\t") + "\r\n";
+            line = z.ToString(FormatFlags.Name | FormatFlags.Formula | FormatFlags.EqualSign | FormatFlags.Rectangular
+                | FormatFlags.Polar | FormatFlags.Unit | FormatFlags.Comment, "", "\t") + "\r\n";
             richTextBoxFormulas.AppendText("  " + line);
         }
 
@@ -1384,7 +1386,8 @@ namespace ACCalculator
                 // Show defined circuit elements
                 foreach (Complex c in circuitElements)
                 {
-                    printStr = c.ToString((FormatFlags)60, "", "\t");
+                    printStr = c.ToString(FormatFlags.Name | FormatFlags.Rectangular | FormatFlags.Polar | FormatFlags.Unit,
+                        "", "\t");
                     g.DrawString(printStr, bfont, Brushes.Black, leftX, topX);
                     topX += bfont.Height;
                 }
@@ -1411,7 +1414,8 @@ namespace ACCalculator
                     }
                     else
                     {
-                        printStr = ((Complex)ec).ToString((FormatFlags)254, "", "\t");
+                        printStr = ec.ToString(FormatFlags.Name | FormatFlags.Formula | FormatFlags.EqualSign | FormatFlags.Rectangular
+                            | FormatFlags.Polar | FormatFlags.Unit | FormatFlags.Comment, "", "\t");
                     }
                     SizeF size = g.MeasureString(printStr, bfont);
                     float dif = leftX + size.Width;
