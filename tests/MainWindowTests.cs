@@ -26,7 +26,7 @@ namespace ACCalculator.Tests
                 Assert.Contains("PI = 3.14159", info);
                 Assert.Contains("Functions: Real, Re, Imag, Im, Abs, Mag, Angle, Arg", info);
 
-                d.Click("menueFileExit_Click");
+                d.Click("menuFileExit_Click");
                 Assert.True(d.Form.IsDisposed);
             }
         }

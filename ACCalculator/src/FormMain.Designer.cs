@@ -50,7 +50,7 @@ namespace ACCalculator
             this.menuFileSave = new System.Windows.Forms.ToolStripMenuItem();
             this.menuFileSaveAs = new System.Windows.Forms.ToolStripMenuItem();
             this.menuFilePrint = new System.Windows.Forms.ToolStripMenuItem();
-            this.menueFileExit = new System.Windows.Forms.ToolStripMenuItem();
+            this.menuFileExit = new System.Windows.Forms.ToolStripMenuItem();
             this.menuPhasorDiagram = new System.Windows.Forms.ToolStripMenuItem();
             this.menuItemViewPhasorDiagram = new System.Windows.Forms.ToolStripMenuItem();
             this.menuItemViewCircuit = new System.Windows.Forms.ToolStripMenuItem();
@@ -69,7 +69,7 @@ namespace ACCalculator
             this.contextMenuFormulas = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.contextMenuFormulasDelete = new System.Windows.Forms.ToolStripMenuItem();
             this.contextMenuFormulasDeleteAll = new System.Windows.Forms.ToolStripMenuItem();
-            this.contextMenuFormulasMoveUp = new System.Windows.Forms.ToolStripMenuItem();
+            this.contextMenuFormulasMove = new System.Windows.Forms.ToolStripMenuItem();
             this.textInfos = new System.Windows.Forms.TextBox();
             this.statusStrip = new System.Windows.Forms.StatusStrip();
             this.statusLabelPosition = new System.Windows.Forms.ToolStripStatusLabel();
@@ -258,7 +258,7 @@ namespace ACCalculator
             this.menuFileSave,
             this.menuFileSaveAs,
             this.menuFilePrint,
-            this.menueFileExit});
+            this.menuFileExit});
             this.menuFile.Name = "menuFile";
             this.menuFile.Size = new System.Drawing.Size(37, 20);
             this.menuFile.Text = "File";
@@ -299,12 +299,12 @@ namespace ACCalculator
             this.menuFilePrint.Text = "Print";
             this.menuFilePrint.Click += new System.EventHandler(this.menuFilePrint_Click);
             // 
-            // menueFileExit
+            // menuFileExit
             // 
-            this.menueFileExit.Name = "menueFileExit";
-            this.menueFileExit.Size = new System.Drawing.Size(114, 22);
-            this.menueFileExit.Text = "Exit";
-            this.menueFileExit.Click += new System.EventHandler(this.menueFileExit_Click);
+            this.menuFileExit.Name = "menuFileExit";
+            this.menuFileExit.Size = new System.Drawing.Size(114, 22);
+            this.menuFileExit.Text = "Exit";
+            this.menuFileExit.Click += new System.EventHandler(this.menuFileExit_Click);
             // 
             // menuPhasorDiagram
             // 
@@ -445,7 +445,7 @@ namespace ACCalculator
             this.contextMenuFormulas.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.contextMenuFormulasDelete,
             this.contextMenuFormulasDeleteAll,
-            this.contextMenuFormulasMoveUp});
+            this.contextMenuFormulasMove});
             this.contextMenuFormulas.Name = "contextMenuFormulas";
             this.contextMenuFormulas.Size = new System.Drawing.Size(177, 70);
             // 
@@ -463,12 +463,12 @@ namespace ACCalculator
             this.contextMenuFormulasDeleteAll.Text = "Delete All Formulas";
             this.contextMenuFormulasDeleteAll.Click += new System.EventHandler(this.contextMenuFormulasDeleteAll_Click);
             // 
-            // contextMenuFormulasMoveUp
+            // contextMenuFormulasMove
             // 
-            this.contextMenuFormulasMoveUp.Name = "contextMenuFormulasMoveUp";
-            this.contextMenuFormulasMoveUp.Size = new System.Drawing.Size(176, 22);
-            this.contextMenuFormulasMoveUp.Text = "Move To";
-            this.contextMenuFormulasMoveUp.Click += new System.EventHandler(this.contextMenuFormulasMove_Click);
+            this.contextMenuFormulasMove.Name = "contextMenuFormulasMove";
+            this.contextMenuFormulasMove.Size = new System.Drawing.Size(176, 22);
+            this.contextMenuFormulasMove.Text = "Move To";
+            this.contextMenuFormulasMove.Click += new System.EventHandler(this.contextMenuFormulasMove_Click);
             // 
             // textInfos
             // 
@@ -575,7 +575,7 @@ namespace ACCalculator
         private System.Windows.Forms.ToolStripMenuItem menuHelp;
         private System.Windows.Forms.ToolStripMenuItem menuItemHelpView;
         private System.Windows.Forms.ToolStripMenuItem menuItemHelpAbout;
-        private System.Windows.Forms.ToolStripMenuItem menueFileExit;
+        private System.Windows.Forms.ToolStripMenuItem menuFileExit;
         private System.Windows.Forms.DataGridViewTextBoxColumn colName;
         private System.Windows.Forms.DataGridViewTextBoxColumn colValue;
         private System.Windows.Forms.DataGridViewTextBoxColumn colUnit;
@@ -585,7 +585,7 @@ namespace ACCalculator
         private System.Windows.Forms.ToolStripMenuItem contextMenuFormulasDeleteAll;
         private System.Windows.Forms.StatusStrip statusStrip;
         private System.Windows.Forms.ToolStripStatusLabel statusLabelPosition;
-        private System.Windows.Forms.ToolStripMenuItem contextMenuFormulasMoveUp;
+        private System.Windows.Forms.ToolStripMenuItem contextMenuFormulasMove;
         private System.Windows.Forms.ToolStripMenuItem menuItemHelpUpdates;
     }
 }

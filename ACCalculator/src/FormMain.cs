@@ -1543,7 +1543,7 @@ namespace ACCalculator
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void menueFileExit_Click(object sender, EventArgs e)
+        private void menuFileExit_Click(object sender, EventArgs e)
         {
             Application.Exit(); // Mono's Close() validates every edit box first and stays open on an empty one
         }

@@ -101,7 +101,7 @@ namespace ChartLib
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.Name = "FormSignals";
             this.Text = "Chart: Values per axis-unit";
-            this.Load += new System.EventHandler(this.FormScalingFactor_Load);
+            this.Load += new System.EventHandler(this.FormSignals_Load);
             ((System.ComponentModel.ISupportInitialize)(this.dataGridView)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();

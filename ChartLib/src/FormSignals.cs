@@ -45,7 +45,7 @@ namespace ChartLib
             }
         }
 
-        private void FormScalingFactor_Load(object sender, EventArgs e)
+        private void FormSignals_Load(object sender, EventArgs e)
         {
             SetupGrid();
         }
