@@ -26,13 +26,12 @@ namespace ChartLib
         private PointF penPos = new PointF(0, 0);
         /// <summary>
         /// pen and arrowPen are shared by all drawing calls. They keep whatever SetPen, DrawSinus
-        /// or MarkDevUnits last set.
+        /// or MarkUsePageUnits last set.
         /// </summary>
         private Pen pen = new Pen(Color.Black, 1);
         private Pen arrowPen = new Pen(Color.Black, 1);
         private Font fontNormal = new Font("Times", 12);
         private Font fontSubScript = new Font("Times", 10);
-        private Random random = new Random();
 
         #endregion
 
@@ -235,7 +234,7 @@ namespace ChartLib
         }
 
         //types: 0:X,1:Circle,2:Rect;
-        public void MarkDevUnits(float xd,float yd,int type)
+        public void MarkUsePageUnits(float x,float y,int type)
         {
             // Case 0 leaves the shared pen black and 2 wide until the next SetPen. An unknown type
             // draws nothing.
@@ -244,17 +243,17 @@ namespace ChartLib
                 case 0: //draw an x
                     pen.Color=Color.Black;
                     pen.Width=2;
-                    this.MoveToUsePageUnits(xd-1,yd-1);
-                    this.LineToUsePageUnits(xd+1,yd+1);
-                    this.MoveToUsePageUnits(xd+1,yd-1);
-                    this.LineToUsePageUnits(xd-1,yd+1);
+                    this.MoveToUsePageUnits(x-1,y-1);
+                    this.LineToUsePageUnits(x+1,y+1);
+                    this.MoveToUsePageUnits(x+1,y-1);
+                    this.LineToUsePageUnits(x-1,y+1);
                     break;
                 case 1: //circle
-                    g.DrawEllipse(pen,transform.PageToDevX(xd)-2,transform.PageToDevY(yd)-2,4,4);
+                    g.DrawEllipse(pen,transform.PageToDevX(x)-2,transform.PageToDevY(y)-2,4,4);
                     break;
                 case 2: //rectangle
                     float size=6;
-                    g.FillRectangle(Brushes.Black,transform.PageToDevX(xd)-size/2,transform.PageToDevY(yd)-size/2,size,size);
+                    g.FillRectangle(Brushes.Black,transform.PageToDevX(x)-size/2,transform.PageToDevY(y)-size/2,size,size);
                     break;
             }
         }
@@ -262,11 +261,10 @@ namespace ChartLib
         public void Mark(double x, double y, int type)
         {
 
-            // Mark hands page units, not device pixels, to MarkDevUnits.
-            float xd = transform.UserToPageX((float)x);
-            float yd = transform.UserToPageY((float)y);
+            float xp = transform.UserToPageX((float)x);
+            float yp = transform.UserToPageY((float)y);
 
-            this.MarkDevUnits(xd,yd,type);
+            this.MarkUsePageUnits(xp,yp,type);
         }
 
         public void Mark(int signalNr, double x, double y, int type)

@@ -119,10 +119,6 @@ namespace ChartLib
         }
 
 
-        private void btnApply_Click(object sender, EventArgs e)
-        {
-        }
-
         private void btnClose_Click(object sender, EventArgs e)
         {
             chart = null;

@@ -167,8 +167,7 @@ namespace ChartLib
 
         public float UserToDevY(float y)
         {
-            float Y = UserToPageY(y);
-            return PageToDevY(Y);
+            return PageToDevY(UserToPageY(y));
         }
 
         public override string ToString()
