@@ -60,8 +60,8 @@ namespace ChartLib
 
         public virtual void Draw()
         {
-            float xd, yd, xd2, yd2;
-                        Pen pen = new Pen(Color.Black, 1);
+            float xd, yd, xd2;
+            Pen pen = new Pen(Color.Black, 1);
             pen.EndCap = LineCap.Custom;
             using (AdjustableArrowCap cap = new AdjustableArrowCap(5.0F, 5.0F, true))
             {
@@ -93,7 +93,7 @@ namespace ChartLib
                     if (showTickMarks)
                     {
                         chart.GraphicsDev.DrawLine(Pens.Black, xd, yd + 3, xd, yd - 3);
-                            }
+                    }
                     if (showLabels)
                     {
                         string strVal = string.Format(tickmarkFormat, val);
