@@ -388,7 +388,7 @@ namespace ACCalculator
             // Source-Type
             sw.WriteLine("FileVersion;1.2");
 
-                sw.WriteLine("Frequency;{0:r}", constants["f"].Re);
+            sw.WriteLine("Frequency;{0:r}", constants["f"].Re);
 
             // write element list even if empty
             sw.WriteLine("ElementList");
@@ -414,13 +414,13 @@ namespace ACCalculator
                 EComplex ec = (EComplex)c;
                 if (ec.IsComment)
                 {
-                        sw.WriteLine(String.Format("# {0}", ec.Comment));
+                    sw.WriteLine(String.Format("# {0}", ec.Comment));
 
                     continue;
                 }
                 if (ec.HasComment)
                 {
-                        sw.WriteLine(String.Format("{0} = {1} {2} {3}", ec.Name,
+                    sw.WriteLine(String.Format("{0} = {1} {2} {3}", ec.Name,
                             ec.Formula, commentSep, ec.Comment));
                 }
                 else
@@ -938,7 +938,7 @@ namespace ACCalculator
                                 e.Cancel = true;
                                 return;
                             }
-                         }
+                        }
                     }
                     else
                     {
@@ -1097,8 +1097,8 @@ namespace ACCalculator
                 }
                 ShowStoredValues();
                 if (chartView != null) {
-                     chartView.UpdateChart(); 
-                    }
+                    chartView.UpdateChart();
+                }
             }
             else
             {
