@@ -9,7 +9,7 @@ namespace ChartLib
 
         public event ValuesChanged ValuesChanged;
         
-		public FormSignals(Chart chart)
+        public FormSignals(Chart chart)
         {
             this.InitializeComponent();
             this.chart = chart;

@@ -13,7 +13,7 @@ namespace ChartLib
         //must implement an override, since it requires Axes properties in its calculations
         public override void Draw()
         {
-            float xDev, y0, yu, yd;
+            float xDev, yTick, yu, yd;
 
             Pen axisPen = new Pen(Color.Black, 1.0f);
             axisPen.EndCap = LineCap.Custom;
@@ -37,8 +37,6 @@ namespace ChartLib
 
             chart.GraphicsDev.DrawLine(axisPen, xDev, yd, xDev, yu);
 
-            xDev = chart.Transform.PageToDevX(x0);
-
             // delta must be positive or the loop never ends. Float accumulation may pass max by
             // rounding, so a thousandth of delta is allowed.
             for (float y = min; y <= max + delta / 1000; y += delta)
@@ -46,16 +44,16 @@ namespace ChartLib
                 // Only an exact zero is skipped, so the origin gets no tick or label. Values that
                 // only come close to zero still draw.
                 if (Math.Abs(y) < Double.Epsilon) continue;
-                y0 = chart.Transform.UserToDevY(y);
+                yTick = chart.Transform.UserToDevY(y);
 
                 if (showTickMarks)
-                    chart.GraphicsDev.DrawLine(Pens.Black, xDev - 3f, y0, xDev + 3f, y0);
+                    chart.GraphicsDev.DrawLine(Pens.Black, xDev - 3f, yTick, xDev + 3f, yTick);
 
                 if (showLabels)
                 {
                     string valueText = string.Format(this.tickmarkFormat, y);
                     // Far alignment ends the label 3 pixels left of the axis, centred on the tick.
-                    chart.GraphicsDev.DrawString(valueText, font, Brushes.Black, xDev - 3f, y0, sf);
+                    chart.GraphicsDev.DrawString(valueText, font, Brushes.Black, xDev - 3f, yTick, sf);
                 }
             }
 
