@@ -317,7 +317,7 @@ namespace ChartLib
             float xd = transform.UserToDevX((float)x);
             float yd = transform.UserToDevY((float)y);
             PointF point = new PointF(xd, yd);
-            using (Font font = new Font("Times New Roman", (float)fontSize))
+            using (Font font = new Font("Times New Roman", fontSize))
             using (SolidBrush brush = new SolidBrush(color))
             {
                 g.DrawString(text, font, brush, point);
@@ -342,7 +342,7 @@ namespace ChartLib
             float xd = transform.PageToDevX((float)x);
             float yd = transform.PageToDevY((float)y);
             PointF point = new PointF(xd, yd);
-            using (Font font = new Font("Times New Roman", (float)fontSize))
+            using (Font font = new Font("Times New Roman", fontSize))
             using (SolidBrush brush = new SolidBrush(color))
             {
                 g.DrawString(text, font, brush, point);
