@@ -907,7 +907,7 @@ namespace ACCalculator
             string str;
             string valStr;
             string unit;
-            int value = 1;
+            int value_idx = 1;
             int unit_idx = 2;
             Complex tmp = new Complex();
           
@@ -926,7 +926,7 @@ namespace ACCalculator
                         if (val.Name[0] != oldName[0])   // other type
                         {
                             dataGridElements[unit_idx, row].Value = val.Unit;
-                            valStr = (string)dataGridElements[value, row].FormattedValue;
+                            valStr = (string)dataGridElements[value_idx, row].FormattedValue;
                             if (Complex.TryParse(valStr, out tmp))
                             {
                                 val.Re = tmp.Re;
@@ -962,7 +962,7 @@ namespace ACCalculator
                     break;
                 case 2:
                     // Unit, not the correct new editing style
-                    valStr = (string)dataGridElements[value, row].FormattedValue;
+                    valStr = (string)dataGridElements[value_idx, row].FormattedValue;
                     unit = e.FormattedValue.ToString().Trim();
                     // replace O with Ω and u with µ
                     unit = unit.Replace('O', '\u03a9');  // ohms
